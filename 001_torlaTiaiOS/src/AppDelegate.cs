@@ -11,6 +11,7 @@ using MonoTouch.Foundation;
 using MonoTouch.AVFoundation;
 using MonoTouch.UIKit;
 using Xamarin.Contacts;
+using torlaTia.iOS.PlivoSharp;
 
 namespace torlaTia.iOS
 {
@@ -43,6 +44,21 @@ namespace torlaTia.iOS
 		}
 
 		#region Application lifecycle
+		/// <summary>
+		/// Sets the voice endpoint, then shows the window with the sign-in screen at the root of
+		/// the root navigation stack.
+		/// </summary>
+		public override bool FinishedLaunching (UIApplication _app, NSDictionary _options)
+		{
+			PlivoEndpoint.Instance = new MyPlivoEndpoint ();
+
+			window = new UIWindow (UIScreen.MainScreen.Bounds);
+			rootNavigationController = new RootNavigationController (new LoginViewController ());
+			window.RootViewController = rootNavigationController;
+			window.MakeKeyAndVisible ();
+			return true;
+		}
+
 		public override void OnActivated (UIApplication _app)
 		{
 			if (firstActivation)
@@ -53,10 +69,11 @@ namespace torlaTia.iOS
 			{
 				// The refresh runs only when the first controller in the root stack is the login
 				// screen, which is the stack the tab bar controller is appended to after sign in.
-				// The selected tab is refreshed only if it is a BaseViewController.
+				// The selected tab is refreshed only if it is a BaseViewController, and only once
+				// sign-in has made the tab bar.
 				var rootViewController = rootNavigationController.ViewControllers[0];
 				var loginViewController = rootViewController as LoginViewController;
-				if (loginViewController != null)
+				if (loginViewController != null && tabBarController != null)
 				{
 					BaseViewController controller = tabBarController.ViewControllers[tabBarController.SelectedIndex] as BaseViewController;
 					if (controller != null)

@@ -1,5 +1,6 @@
 /*
- * Image view whose constructor only places its center at the given point.
+ * Image view whose constructor only places its center at the given point. A phone number row's
+ * background also carries the row's number in phoneNumberType.
  */
 using System.Drawing;
 using MonoTouch.Foundation;
@@ -9,6 +10,8 @@ namespace torlaTia.iOS
 {
 	public class BackgroundImageView : UIImageView
 	{
+		public string phoneNumberType { get; set; }
+
 		public BackgroundImageView (PointF _center)
 		{
 			this.Center = _center;

@@ -8,6 +8,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using MonoTouch.AddressBook;
 using MonoTouch.AddressBookUI;
 using MonoTouch.CoreAnimation;
@@ -48,12 +49,37 @@ namespace torlaTia.iOS
 		private Contact contact { get; set; }
 		private bool isFavorite { get; set; }
 
+		public ContactDetailViewController (Contact _contact)
+		{
+			contact = _contact;
+			Title = _contact.DisplayName;
+		}
+
 		#region Overrides
 		public override void ViewDidLoad ()
 		{
 			base.ViewDidLoad();
 
 			appDelegate = (AppDelegate) UIApplication.SharedApplication.Delegate;
+
+			// Create the header with Back and Manage, the scroll view with the picture, the name
+			// and the favorite buttons; LayoutContactDetails adds the phone number rows.
+			manageButton = new UIBarButtonItem ("Manage", UIBarButtonItemStyle.Plain, HandleClickManageButton);
+			var backButton = new UIBarButtonItem ("Back", UIBarButtonItemStyle.Plain, (s, e) => NavigationController.PopViewControllerAnimated (true));
+			headerView = new UIToolbar (new RectangleF (0f, 0f, 320f, 64f)) { Items = new [] { backButton, manageButton } };
+			scrollView = new BaseScrollView (new RectangleF (0f, 64f, 320f, View.Frame.Height - 64f));
+			contactImageView = new UIImageView (new RectangleF (10f, 10f, 60f, 60f));
+			nameLabel = new UILabel (new RectangleF (80f, 10f, 230f, 60f)) { Font = MyFonts.Bold20 };
+			addFavoriteButton = new BaseButton (RectangleF.Empty, "Add Favorite");
+			addFavoriteButton.TouchUpInside += HandleClickAddFavoriteButton;
+			removeFavoriteButton = new BaseButton (RectangleF.Empty, "Remove Favorite");
+			removeFavoriteButton.TouchUpInside += HandleClickRemoveFavoriteButton;
+			phoneNumbersViews = new List<UIButton> ();
+			foreach (var view in new UIView[] { contactImageView, nameLabel, addFavoriteButton, removeFavoriteButton })
+				scrollView.AddSubview (view);
+			View.AddSubview (headerView);
+			View.AddSubview (scrollView);
+			LayoutContactDetails ();
 
 			// Centers the background horizontally on the header and vertically in the area below
 			// it. Example: a header at y 0 with height 64 and a scroll view 400 tall give a center
@@ -72,6 +98,57 @@ namespace torlaTia.iOS
 
 		public override void ViewWillAppear (bool animated)
 		{
+		}
+		#endregion
+
+		#region Layout
+		/// <summary>
+		/// Lays the screen out again from the contact and the stored favorites.
+		/// </summary>
+		public override void UpdateViewController ()
+		{
+			LayoutContactDetails ();
+			base.UpdateViewController ();
+		}
+
+		/// <summary>
+		/// Shows the picture and name, makes one row per phone number, tagged with the number's
+		/// position, reads whether the contact is a favorite and lays the buttons out.
+		/// </summary>
+		private void LayoutContactDetails ()
+		{
+			contactImageView.Image = contact.GetThumbnail () ?? MyImages.ContactDefaultIcon;
+			nameLabel.Text = contact.DisplayName;
+
+			phoneNumbersViews.ForEach (view => view.RemoveFromSuperview ());
+			phoneNumbersViews = new List<UIButton> ();
+			var y = 80f;
+			foreach (var phone in contact.Phones) {
+				var phoneNumberView = new PhoneNumberView (new RectangleF (0f, y, 320f, 44f), phone, phoneNumbersViews.Count);
+				phoneNumberView.TouchUpInside += HandleClickPhoneNumberView;
+				phoneNumbersViews.Add (phoneNumberView);
+				scrollView.AddSubview (phoneNumberView);
+				y += 44f;
+			}
+
+			isFavorite = LocalDataManager.Instance.GetRecentContacts ().Contains (contact.Id);
+			LayoutButtons (0);
+		}
+
+		/// <summary>
+		/// Places the favorite buttons under the last phone number row over _duration seconds and
+		/// shows Add or Remove as isFavorite says.
+		/// </summary>
+		private void LayoutButtons (float _duration)
+		{
+			var y = phoneNumbersViews.Select (view => view.Frame.Bottom).DefaultIfEmpty (80f).Max () + 20f;
+			UIView.Animate (_duration, () => {
+				addFavoriteButton.Frame = new RectangleF (10f, y, 300f, 44f);
+				removeFavoriteButton.Frame = addFavoriteButton.Frame;
+			}, null);
+			addFavoriteButton.Hidden = isFavorite;
+			removeFavoriteButton.Hidden = !isFavorite;
+			scrollView.ContentSize = scrollView.CalculateContentSize ();
 		}
 		#endregion
 
@@ -227,6 +304,7 @@ namespace torlaTia.iOS
 				}
 				
 				ABUnknownPersonViewController unknownController = new ABUnknownPersonViewController() { AllowsActions = true, DisplayedPerson = edit_person };
+				unknownController.PerformDefaultAction += HandlePerformDefaultAction;
 				unknownController.NavigationItem.RightBarButtonItem = new UIBarButtonItem(UIBarButtonSystemItem.Cancel, (s, args) =>
 										{ unknownController.DismissViewController(true, null); });
 				

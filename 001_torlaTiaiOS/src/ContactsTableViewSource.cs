@@ -4,7 +4,8 @@
  * section keys with certain symbol keys moved to the front. FilterContactsList copies that index
  * into the filtered dictionary and, when there is search text, narrows it to matches inside the
  * bucket for the text's first character. Row selection reads the filtered dictionary through the
- * key array, so FilterContactsList must run after indexing and before any row is tapped.
+ * key array, so FilterContactsList must run after indexing and before any row is tapped. The
+ * favorites list type shows only the contacts whose ids LocalDataManager holds.
  */
 using System;
 using System.Collections.Generic;
@@ -14,6 +15,7 @@ using MonoTouch.UIKit;
 using Xamarin.Contacts;
 using System.Text.RegularExpressions;
 using SDWebImage;
+using torlaTia.Core;
 
 namespace torlaTia.iOS
 {
@@ -47,16 +49,50 @@ namespace torlaTia.iOS
 			// that key, so keys and filteredContactsList must describe the same sections.
 			string sectionHeader = keys[section];
 
-			var contact = filteredContactsList[sectionHeader][row];
-			var contactDetailViewController = new ContactDetailViewController();
+			var contact = ContactsInSection(section)[row];
+			var contactDetailViewController = new ContactDetailViewController(contact);
 
-			// Finds the screen to push from by going from the root navigation controller's visible
-			// view to its superview's next responder, which is cast to BaseViewController. The
-			// detail screen is pushed on that controller's navigation controller.
+			// The detail screen is pushed on the root navigation controller, over the tab bar.
 			var rootNavigationController = ((AppDelegate) UIApplication.SharedApplication.Delegate).rootNavigationController;
-			((BaseViewController)rootNavigationController.VisibleViewController.View.Superview.NextResponder).NavigationController.PushViewController(contactDetailViewController, true);
+			rootNavigationController.PushViewController(contactDetailViewController, true);
+		}
+
+		public override int NumberOfSections (UITableView tableView)
+		{
+			return keys == null ? 0 : keys.Length;
+		}
+
+		public override int RowsInSection (UITableView tableview, int section)
+		{
+			return ContactsInSection(section).Count;
+		}
+
+		public override string TitleForHeader (UITableView tableView, int section)
+		{
+			return keys[section];
+		}
+
+		public override UITableViewCell GetCell (UITableView tableView, NSIndexPath indexPath)
+		{
+			var cell = tableView.DequeueReusableCell(cellIdentifier) ?? new UITableViewCell(UITableViewCellStyle.Default, cellIdentifier);
+			cell.TextLabel.Text = ContactsInSection(indexPath.Section)[indexPath.Row].DisplayName;
+			return cell;
 		}
 		#endregion
+
+		/// <summary>
+		/// The filtered contacts under the section's key, only the favorites for that list type.
+		/// </summary>
+		private List<Contact> ContactsInSection(int _section)
+		{
+			List<Contact> contacts;
+			if (filteredContactsList == null || !filteredContactsList.TryGetValue(keys[_section], out contacts))
+				return new List<Contact>();
+			if (listType != "favorites")
+				return contacts;
+			var favorites = LocalDataManager.Instance.GetRecentContacts();
+			return contacts.Where(c => favorites.Contains(c.Id)).ToList();
+		}
 
 		public void IndexContactsList()
 		{
@@ -137,9 +173,9 @@ namespace torlaTia.iOS
 
 			#region Conditions
 			var firstLastBoundaryRegex =
-				new Regex("\b" + _searchText, RegexOptions.IgnorePatternWhitespace | RegexOptions.IgnoreCase);
+				new Regex(@"\b" + _searchText, RegexOptions.IgnorePatternWhitespace | RegexOptions.IgnoreCase);
 			var lastFirstBoundaryRegex =
-				new Regex("\b" + _searchText, RegexOptions.IgnorePatternWhitespace | RegexOptions.IgnoreCase);
+				new Regex(@"\b" + _searchText, RegexOptions.IgnorePatternWhitespace | RegexOptions.IgnoreCase);
 
 			// Each regex is tested against the search text itself, and the result chooses which
 			// kind of predicate is built below.
@@ -205,9 +241,9 @@ namespace torlaTia.iOS
 
 			// Only the bucket for the first character is searched. Example: "jo" looks only in
 			// bucket "J", so a contact named Ann Jones, filed under "A", is not found even though
-			// her last name matches. The matches are then re-indexed by the helper that fits the
-			// regex result.
-			var searchResults = filteredContactsList[searchTextKey].Where(predicate).ToList();
+			// her last name matches, and a character that no name starts with finds nobody. The
+			// matches are then re-indexed by the helper that fits the regex result.
+			var searchResults = filteredContactsList.ContainsKey(searchTextKey) ? filteredContactsList[searchTextKey].Where(predicate).ToList() : new List<Contact>();
 			filteredContactsList = canMatchFLBoundaryRegex ? searchResults.IndexContactsListByKeys(firstLastBoundaryRegex, "") : searchResults.IndexContactsListByKeysNoBoundaries(searchTextKey);
 			#endregion Conditions
 		}

@@ -7,6 +7,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Linq;
 using System.Threading.Tasks;
 using MonoTouch.CoreFoundation;
@@ -45,6 +46,23 @@ namespace torlaTia.iOS
 				// Set appDelegate
 				appDelegate = ((AppDelegate)UIApplication.SharedApplication.Delegate);
 
+				// Create the header tabs, the search bar, the table and the loading view over it
+				headerTabBar = new UIView (new RectangleF (0f, 0f, 320f, 44f));
+				allContactsTabButton = new UIButton (new RectangleF (0f, 0f, 160f, 44f));
+				allContactsTabButton.SetTitle ("All", UIControlState.Normal);
+				favoritesTabButton = new UIButton (new RectangleF (160f, 0f, 160f, 44f));
+				favoritesTabButton.SetTitle ("Favorites", UIControlState.Normal);
+				headerTabBar.AddSubview (allContactsTabButton);
+				headerTabBar.AddSubview (favoritesTabButton);
+				searchBar = new UISearchBar (new RectangleF (0f, 44f, 320f, 44f)) { Placeholder = "Search" };
+				tableView = new BaseTableView (new RectangleF (0f, 88f, 320f, View.Frame.Height - 88f)) { contactsTableViewSource = new ContactsTableViewSource (appDelegate.contacts, "all") };
+				refreshControl = new UIRefreshControl ();
+				refreshControl.ValueChanged += ReloadTableEventHandler;
+				tableView.AddSubview (refreshControl);
+				loadingTableView = new LoadingTableView (tableView.Frame);
+				foreach (var view in new UIView[] { headerTabBar, searchBar, tableView, loadingTableView })
+					View.AddSubview (view);
+
 				// Initialize UI elements
 				searchBar.TextChanged += HandleSearchTextChanged;
 				searchBar.SearchButtonClicked += HandleSearchButtonClicked;
@@ -55,6 +73,15 @@ namespace torlaTia.iOS
 				favoritesTabButton.SetBackgroundColor (MyColors.TealDark, UIControlState.Selected);
 				favoritesTabButton.TouchUpInside += HandleClickFavoritesTabButton;
 			}
+		}
+
+		/// <summary>
+		/// The contacts load each time the tab appears.
+		/// </summary>
+		public override void ViewWillAppear (bool animated)
+		{
+			base.ViewWillAppear (animated);
+			UpdateContacts ();
 		}
 
 		public override void ViewWillDisappear (bool animated)
@@ -180,9 +207,16 @@ namespace torlaTia.iOS
 				// from this assignment on.
 				appDelegate.contacts = contactsList;
 
+				// The table's source gets the new list, indexed and filtered by the search text.
 				// LoadContacts is called with its default, so every refresh selects the all tab.
 				// If the lock is still held, this refresh does not reload the table.
-				InvokeOnMainThread(() => LoadContacts());
+				InvokeOnMainThread(() => {
+					var source = tableView.contactsTableViewSource;
+					source.contactsList = contactsList;
+					source.IndexContactsList();
+					source.FilterContactsList(searchBar.Text);
+					LoadContacts();
+				});
 			});
 		}
 

@@ -60,7 +60,11 @@ namespace torlaTia.iOS
 		/// The typed digits before formatting. The label shows the formatted form, while calls and
 		/// contact matching work from this value.
 		/// </summary>
-		private string unformattedDigitsLabelText { get; set; }
+		private string unformattedDigitsLabelText {
+			get { return digits; }
+			set { digits = value; DigitsLabelTextDidChange (); }
+		}
+		private string digits;
 		/// <summary>
 		/// The contact matched to the current digits, or null. HandleClickContactLabel opens it.
 		/// </summary>
@@ -77,6 +81,44 @@ namespace torlaTia.iOS
 			base.ViewDidLoad();
 
 			using (var pool = new NSAutoreleasePool()) {
+				// Create the header with the country code, digits and delete, the contact, add,
+				// paste and call buttons, the no-microphone label and the twelve keys.
+				headerView = new UIView (new RectangleF (0f, 0f, 320f, 64f));
+				countryCodeButton = new UIButton (new RectangleF (0f, 20f, 60f, 44f));
+				digitsLabel = new UILabel (new RectangleF (60f, 20f, 200f, 44f)) { Font = MyFonts.Light26, Text = "" };
+				deleteButton = new UIButton (new RectangleF (260f, 20f, 60f, 44f)) { AccessibilityLabel = "Delete" };
+				lpgrDeleteButton = new UILongPressGestureRecognizer (() => unformattedDigitsLabelText = "");
+				deleteButton.AddGestureRecognizer (lpgrDeleteButton);
+				contactLabel = new UIButton (new RectangleF (60f, 64f, 200f, 30f));
+				addToContactsButton = new UIButton (new RectangleF (10f, 64f, 44f, 30f)) { AccessibilityLabel = "Add to Contacts" };
+				pasteButton = new UIButton (new RectangleF (266f, 64f, 44f, 30f)) { AccessibilityLabel = "Paste" };
+				noMicAccessLabel = new UILabel (new RectangleF (0f, 94f, 320f, 20f)) { Text = "No Microphone Access", Hidden = true };
+				keypadView = new UIView (new RectangleF (0f, 120f, 320f, 240f));
+				callButton = new BaseButton (new RectangleF (20f, 370f, 280f, 50f), "Call");
+				foreach (var view in new UIView[] { countryCodeButton, digitsLabel, deleteButton })
+					headerView.AddSubview (view);
+				foreach (var view in new UIView[] { headerView, contactLabel, addToContactsButton, pasteButton, noMicAccessLabel, keypadView, callButton })
+					View.AddSubview (view);
+
+				Func<int, string, int, KeypadButton> addKey = (_position, _title, _tag) => {
+					var key = new KeypadButton (new RectangleF (_position % 3 * 106f, _position / 3 * 60f, 106f, 60f), _title, _tag);
+					key.TouchUpInside += HandleClickKeypadButton;
+					keypadView.AddSubview (key);
+					return key;
+				};
+				oneButton = addKey (0, "1", 50);
+				twoButton = addKey (1, "2", 69);
+				threeButton = addKey (2, "3", 88);
+				fourButton = addKey (3, "4", 135);
+				fiveButton = addKey (4, "5", 154);
+				sixButton = addKey (5, "6", 173);
+				sevenButton = addKey (6, "7", 220);
+				eightButton = addKey (7, "8", 239);
+				nineButton = addKey (8, "9", 258);
+				starButton = addKey (9, "*", 156);
+				zeroButton = addKey (10, "0", 177);
+				poundButton = addKey (11, "#", 211);
+
 				// MyColors.Blue is null, so this assigns a null text color.
 				digitsLabel.TextColor = MyColors.Blue;
 
@@ -98,9 +140,9 @@ namespace torlaTia.iOS
 					{"#", new SystemSound (NSUrl.FromFilename ("sounds/pound.mp3"))}
 				};
 
-				// Each digit finds its button by a view tag equal to the digit, for example "7"
-				// gives tag 7, while star and pound use their own fields. A key whose button is
-				// missing or is not a KeypadButton gets no sound.
+				// Each digit finds its button by its position in the digit buttons, for example "7"
+				// gives sevenButton, while star and pound use their own fields. A key whose button
+				// is missing gets no sound.
 				foreach (KeyValuePair<string, SystemSound> tone in tones)
 				{
 					KeypadButton button;
@@ -109,13 +151,26 @@ namespace torlaTia.iOS
 					else if (tone.Key == "#")
 						button = poundButton;
 					else
-						button = this.View.ViewWithTag(Convert.ToInt16(tone.Key)) as KeypadButton;
+						button = new [] { zeroButton, oneButton, twoButton, threeButton, fourButton, fiveButton, sixButton, sevenButton, eightButton, nineButton }[Convert.ToInt16(tone.Key)];
 
 					if (button == null)
 						continue;
 
 					button.systemSound = tone.Value;
 				}
+
+				countryCodeButton.TouchUpInside += HandleClickCountryCodeButton;
+				deleteButton.TouchUpInside += HandleClickDeleteButton;
+				pasteButton.TouchUpInside += HandleClickPasteButton;
+				addToContactsButton.TouchUpInside += HandleClickAddToContactsButton;
+				contactLabel.TouchUpInside += HandleClickContactLabel;
+				callButton.TouchUpInside += HandleClickCallButton;
+				player = new AVPlayer (NSUrl.FromFilename ("sounds/click.mp3"));
+				MYDefaultCountryDidUpdate = NSNotificationCenter.DefaultCenter.AddObserver ("MYDefaultCountryDidUpdate", DefaultCountryDidUpdate);
+
+				unformattedDigitsLabelText = "";
+				SetCountryCodeButtonText ();
+				AVAudioSession.SharedInstance ().RequestRecordPermission (HandleMicrophonePermissionCallback);
 			}			
 		}
 
@@ -325,15 +380,13 @@ namespace torlaTia.iOS
 		#endregion
 
 		/// <summary>
-		/// Rebuilds the screen from unformattedDigitsLabelText. The empty test reads
-		/// digitsLabel.Text before this method updates it at the end, so it sees the previous
-		/// display.
+		/// Rebuilds the screen from unformattedDigitsLabelText, on every change of it.
 		/// </summary>
 		private void DigitsLabelTextDidChange() 
 		{			
 			// With no digits the screen returns to its idle state: the contact button shows
 			// "Available" with no image, there is no matched contact and calling is enabled.
-			if (digitsLabel.Text == "")
+			if (String.IsNullOrEmpty(unformattedDigitsLabelText))
 			{
 				addToContactsButton.Hidden = true;
 				pasteButton.Hidden = false;			
@@ -412,8 +465,8 @@ namespace torlaTia.iOS
 					normalImage = null;
 					
 
-					// Disable user input, set field not editable
-					contactLabel.Enabled = false;
+					// The button stays enabled, so a tap opens the contact
+					contactLabel.Enabled = true;
 					
 					// The match is kept so that HandleClickContactLabel can open it.
 					contact = filteredContact;

@@ -8,6 +8,7 @@ using System;
 using SDWebImage;
 using System.Collections.Generic;
 using System.Linq;
+using System.Drawing;
 using MonoTouch.CoreGraphics;
 using MonoTouch.Foundation;
 using MonoTouch.ObjCRuntime;
@@ -39,6 +40,32 @@ namespace torlaTia.iOS
 
 			// Set AppDelegate
 			appDelegate = (AppDelegate)UIApplication.SharedApplication.Delegate;
+
+			// Create the logo, the input panel with its two fields, and the three buttons
+			logoTypeButton = new UIButton (new RectangleF (60f, 40f, 200f, 60f)) { AccessibilityLabel = "torlaTia" };
+			logoTypeButton.SetImage (UIImage.FromBundle ("images/logo.png"), UIControlState.Normal);
+			scrollView = new BaseScrollView (new RectangleF (0f, 110f, 320f, 370f));
+			inputBackgroundView = new UIView (new RectangleF (20f, 0f, 280f, 89f));
+			emailTextField = new UITextField (new RectangleF (10f, 0f, 260f, 44f)) { Placeholder = "Email" };
+			inputHorizontalRuleView = new UIView (new RectangleF (0f, 44f, 280f, 1f));
+			passwordTextField = new UITextField (new RectangleF (10f, 45f, 260f, 44f)) { Placeholder = "Password", SecureTextEntry = true };
+			signInButton = new BaseButton (new RectangleF (20f, 100f, 280f, 44f), "Sign In");
+			createAccountButton = new BaseButton (new RectangleF (20f, 150f, 280f, 44f), "Create Account");
+			forgotPasswordButton = new BaseButton (new RectangleF (20f, 200f, 280f, 44f), "Forgot Password");
+
+			inputBackgroundView.AddSubview (emailTextField);
+			inputBackgroundView.AddSubview (inputHorizontalRuleView);
+			inputBackgroundView.AddSubview (passwordTextField);
+			foreach (var view in new UIView[] { inputBackgroundView, signInButton, createAccountButton, forgotPasswordButton })
+				scrollView.AddSubview (view);
+			scrollView.ContentSize = scrollView.CalculateContentSize ();
+			this.View.AddSubview (logoTypeButton);
+			this.View.AddSubview (scrollView);
+
+			logoTypeButton.TouchUpInside += HandleClickLogoTypeButton;
+			signInButton.TouchUpInside += HandleClickSignInButton;
+			createAccountButton.TouchUpInside += HandleClickCreateAccountButton;
+			forgotPasswordButton.TouchUpInside += HandleClickForgotPasswordButton;
 
 			// Set background image
 			var screenBound = UIScreen.MainScreen.Bounds;
@@ -132,19 +159,19 @@ namespace torlaTia.iOS
 
 				// On success the steps run in this order: the endpoint logs in with user_md5 and
 				// the image cache's disk path, the account is saved, the tab bar controller is
-				// appended to this navigation stack without animation, and then the root
-				// navigation controller pops to its root and is hidden.
+				// appended to this navigation stack without animation and handed to AppDelegate,
+				// and then the root navigation controller's bar is hidden.
 				if (!String.IsNullOrEmpty(model.plivo_key)) {
 					PlivoEndpoint.Instance.Login(false, model.user_md5, SDImageCache.SharedImageCache.DiskCachePath);
 					LocalDataManager.Instance.SaveAccountModel(model);
 					var mainViewControllers = this.NavigationController.ViewControllers;
 					var tabBarController = new TabBarController();
+					appDelegate.tabBarController = tabBarController;
 					var vcs = new List<UIViewController>(mainViewControllers);
 					vcs.Add(tabBarController);
 					this.NavigationController.SetViewControllers(vcs.ToArray(), false);
 
 					var rootNavigationController =  appDelegate.rootNavigationController;
-					rootNavigationController.PopToRootViewControllerAnimated(true);
 					rootNavigationController.Hidden = true;
 				} else {
 					MyAlerts.ThrowAlert("1 Problem Found", "Please log into www.voice-app.example and verify your account.");

@@ -33,7 +33,7 @@ namespace torlaTia.iOS.PlivoSharp
 	
 	// @interface PlivoIncoming : NSObject
 	[BaseType (typeof(NSObject))]
-	interface PlivoIncoming
+	public interface PlivoIncoming
 	{
 		// @property (assign, nonatomic) PlivoCallId callId;
 		[Export ("setCallId:")]
@@ -86,7 +86,7 @@ namespace torlaTia.iOS.PlivoSharp
 	
 	// @interface PlivoOutgoing : NSObject
 	[BaseType (typeof(NSObject))]
-	interface PlivoOutgoing
+	public interface PlivoOutgoing
 	{
 		// @property (assign, nonatomic) PlivoCallId callId;
 		[Export ("setCallId:")]

@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 
 using MonoTouch.Foundation;
 using MonoTouch.ObjCRuntime;
@@ -8,16 +9,81 @@ namespace torlaTia.iOS.PlivoSharp {
 	// @interface PlivoEndpoint : NSObject
 	[Register ("PlivoEndpoint", true)]
 	public class PlivoEndpoint : NSObject {
+		private const string SIP_DOMAIN = "voice-app.example";
+
+		/// <summary>
+		/// The endpoint the app calls through; AppDelegate sets it to MyPlivoEndpoint at start.
+		/// </summary>
+		public static PlivoEndpoint Instance { get; set; }
+
+		private NativeVoice.VoiceEndpoint endpoint = new NativeVoice.VoiceEndpoint ();
+		private PlivoEndpointState state = PlivoEndpointState.UnRegistered;
+		private PlivoOutgoingCall outgoing;
+		private Action callEndedAction;
+
+		/// <summary>
+		/// The native endpoint's callbacks reach the notification methods below, so subclasses'
+		/// overrides run; the action given to Call runs when that call ends.
+		/// </summary>
+		public PlivoEndpoint ()
+		{
+			endpoint.LoggedIn += () => { state = PlivoEndpointState.Registered; OnLoginNotification (); };
+			endpoint.LoginFailed += () => { state = PlivoEndpointState.UnRegistered; OnLoginFailedNotification (); };
+			endpoint.Ringing += call => { outgoing.State = PlivoCallState.Ringing; OnOutgoingCallRingingNotification (outgoing); };
+			endpoint.Answered += call => { outgoing.State = PlivoCallState.Ongoing; OnOutgoingCallAnsweredNotification (outgoing); };
+			endpoint.Hangup += call => { outgoing.State = PlivoCallState.Terminated; OnOutgoingCallHangupNotification (outgoing); EndCall (); };
+			endpoint.Invalid += call => { outgoing.State = PlivoCallState.Terminated; OnOutgoingCallInvalidNotification (outgoing); MyAlerts.ThrowCallFailedAlert (); EndCall (); };
+		}
+
+		/// <summary>
+		/// Logs in with the account's user name and password; _relogin logs out first.
+		/// </summary>
+		public void Login (bool _relogin, string _username, string _password)
+		{
+			if (_relogin)
+				Logout ();
+			Login (_username, _password);
+		}
+
+		/// <summary>
+		/// Places an outgoing call to the SIP address of the number's digits and runs _callEnded
+		/// when the call ends. Before a login, or for a number without digits, it shows the
+		/// call-failed alert and returns false.
+		/// </summary>
+		public bool Call (string _number, Action _callEnded)
+		{
+			var digits = Regex.Replace (_number ?? "", @"[^\d]", "");
+			if (state != PlivoEndpointState.Registered || digits.Length == 0) {
+				MyAlerts.ThrowCallFailedAlert ();
+				return false;
+			}
+			callEndedAction = _callEnded;
+			outgoing = new PlivoOutgoingCall (endpoint);
+			outgoing.Call ("sip:" + digits + "@" + SIP_DOMAIN);
+			return true;
+		}
+
+		private void EndCall ()
+		{
+			var action = callEndedAction;
+			callEndedAction = null;
+			if (action != null)
+				action ();
+		}
+
 		// -(void) login: (NSString *) username AndPassword: (NSString *) password;
 		[Export ("login:AndPassword:")]
 		public virtual void Login (string username, string password)
 		{
+			endpoint.Login (username, password);
 		}
 		
 		// -(void) logout;
 		[Export ("logout")]
 		public virtual void Logout ()
 		{
+			endpoint.Logout ();
+			state = PlivoEndpointState.UnRegistered;
 		}
 		
 		// -(void) keepAlive;

@@ -1,0 +1,12 @@
+/*
+ * The account tab of the tab bar.
+ */
+using MonoTouch.Foundation;
+
+namespace torlaTia.iOS
+{
+	[Register ("AccountViewController")]
+	public class AccountViewController : BaseViewController
+	{
+	}
+}
