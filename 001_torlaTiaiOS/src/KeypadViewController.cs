@@ -195,7 +195,7 @@ namespace torlaTia.iOS
 			countryCodeButton.Enabled = (granted);
 			digitsLabel.Enabled = (granted);
 			contactLabel.Enabled = (granted);
-			pasteButton.Hidden = (granted);
+			pasteButton.Hidden = (!granted);
 			callButton.Enabled = (granted);
 
 			// Enable calls based on microphone permissions
