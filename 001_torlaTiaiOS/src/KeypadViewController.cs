@@ -465,7 +465,8 @@ namespace torlaTia.iOS
 					normalImage = null;
 					
 
-					// The button stays enabled, so a tap opens the contact
+					// The button shows again and stays enabled, so a tap opens the contact
+					contactLabel.Hidden = false;
 					contactLabel.Enabled = true;
 					
 					// The match is kept so that HandleClickContactLabel can open it.

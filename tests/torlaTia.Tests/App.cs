@@ -16,11 +16,13 @@ namespace torlaTia.Tests
 
 		public const string SignIn = "type Email ada@example.com; type Password lovelace; tap Sign In";
 
-		public static string Run (string _commands, string _contacts = null, string _accounts = null, bool _serverDown = false)
+		public static string Run (string _commands, string _contacts = null, string _accounts = null, bool _serverDown = false, string _pasteboard = null)
 		{
 			var folder = Path.Combine (Path.GetTempPath (), "torlaTia-" + Guid.NewGuid ().ToString ("N"));
 			Directory.CreateDirectory (folder);
 			File.WriteAllText (Path.Combine (folder, "contacts.txt"), _contacts ?? File.ReadAllText (Path.Combine (Root, "stubs", "device", "contacts.txt")));
+			if (_pasteboard != null)
+				File.WriteAllText (Path.Combine (folder, "pasteboard.txt"), _pasteboard);
 			var dataFile = Path.Combine (folder, "accounts.json");
 			File.WriteAllText (dataFile, _accounts ?? File.ReadAllText (Path.Combine (Root, "stubs", "ApiServer", "accounts.json")));
 
