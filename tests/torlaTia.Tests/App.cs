@@ -27,9 +27,7 @@ namespace torlaTia.Tests
 			File.WriteAllText (dataFile, _accounts ?? File.ReadAllText (Path.Combine (Root, "stubs", "ApiServer", "accounts.json")));
 
 			var url = "http://127.0.0.1:" + FreePort () + "/";
-			var server = torlaTia.ApiServer.Program.Start (url, dataFile);
-			if (_serverDown)
-				server.Stop ();
+			var server = _serverDown ? null : torlaTia.ApiServer.Program.Start (url, dataFile);
 			try {
 				var app = Path.Combine (Root, "bin", new DirectoryInfo (AppContext.BaseDirectory).Parent.Name, "net10.0", "torlaTia.dll");
 				var start = new ProcessStartInfo ("dotnet", "\"" + app + "\"") {
@@ -46,7 +44,7 @@ namespace torlaTia.Tests
 					return output;
 				}
 			} finally {
-				if (server.IsListening)
+				if (server != null)
 					server.Stop ();
 				Directory.Delete (folder, true);
 			}

@@ -33,13 +33,13 @@ namespace torlaTia.Tests
 		public void Search_NarrowsTheListByTheFirstLetterIgnoringCase ()
 		{
 			var output = App.Run (App.SignIn + "; type Search jo; type Search ANNA; type Search appleseed; type Search z; type Search ");
-			var screens = output.Split ("== ContactsViewController");
+			var screens = output.Split ("== ");
 
-			Assert.EndsWith ("[search] Search: jo\n[section] J\n[row] John Appleseed\n", screens [screens.Length - 5]);
-			Assert.EndsWith ("[search] Search: ANNA\n[section] A\n[row] Anna Haro\n", screens [screens.Length - 4]);
-			Assert.EndsWith ("[search] Search: appleseed\n", screens [screens.Length - 3]);
-			Assert.EndsWith ("[search] Search: z\n", screens [screens.Length - 2]);
-			Assert.Contains ("[row] Anna Haro\n[section] J\n[row] John Appleseed\n[section] K\n[row] Kate Bell\n", screens [screens.Length - 1]);
+			Assert.EndsWith ("[search] Search: jo\n[section] J\n[row] John Appleseed\n", screens [5]);
+			Assert.EndsWith ("[search] Search: ANNA\n[section] A\n[row] Anna Haro\n", screens [6]);
+			Assert.EndsWith ("[search] Search: appleseed\n", screens [7]);
+			Assert.EndsWith ("[search] Search: z\n", screens [8]);
+			Assert.Contains ("[row] Anna Haro\n[section] J\n[row] John Appleseed\n[section] K\n[row] Kate Bell\n", screens [9]);
 		}
 	}
 
