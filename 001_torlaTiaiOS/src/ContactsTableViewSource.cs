@@ -129,18 +129,18 @@ namespace torlaTia.iOS
 			Array.Sort(keys);
 
 			#region BootLeg Solution for numbers as opposed to letters on the key
-			// The loop scans the sorted keys but applies each move to the copy. Example: sorted
-			// keys ["A", "B", "_"] find "_" at index 2, so MovePositionInArray is called on the
-			// copy with 2 and 0.
+			// The loop scans the copy and applies each move to it. Example: sorted keys
+			// ["A", "B", "_"] find "_" at index 2, so MovePositionInArray is called on the copy
+			// with 2 and 0.
 			string[] updatedArray = (string[])keys.Clone();
 			string[] symbolKeys = { ".", "#", "*", "_" };
 
 			// For every character found, move its position in the array to top
 			foreach (string symbol in symbolKeys)
 			{
-				for (int i = 0; i < keys.Length; i++)
+				for (int i = 0; i < updatedArray.Length; i++)
 				{
-					if (!symbol.Equals(keys[i]))
+					if (!symbol.Equals(updatedArray[i]))
 						continue;
 
 					updatedArray = Collections.MovePositionInArray(updatedArray, i, 0);
@@ -173,9 +173,9 @@ namespace torlaTia.iOS
 
 			#region Conditions
 			var firstLastBoundaryRegex =
-				new Regex(@"\b" + _searchText, RegexOptions.IgnorePatternWhitespace | RegexOptions.IgnoreCase);
+				new Regex(@"\b" + Regex.Escape(_searchText), RegexOptions.IgnorePatternWhitespace | RegexOptions.IgnoreCase);
 			var lastFirstBoundaryRegex =
-				new Regex(@"\b" + _searchText, RegexOptions.IgnorePatternWhitespace | RegexOptions.IgnoreCase);
+				new Regex(@"\b" + Regex.Escape(_searchText), RegexOptions.IgnorePatternWhitespace | RegexOptions.IgnoreCase);
 
 			// Each regex is tested against the search text itself, and the result chooses which
 			// kind of predicate is built below.

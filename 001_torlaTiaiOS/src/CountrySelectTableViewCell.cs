@@ -18,6 +18,8 @@ namespace torlaTia.iOS
 
 		protected override void Dispose (bool disposing) {
 			base.Dispose (disposing);
+			if (!disposing)
+				return;
 
 			_nameLabel.Dispose ();
 			_nameLabel = null;

@@ -236,23 +236,23 @@ namespace torlaTia.iOS
 			// Append string based on number keypad found
 			string newString;
 			// Each button tag maps to one character, and an unknown tag leaves the text unchanged.
-			// The character is appended to digitsLabel.Text, the label's current text, and the
-			// result is stored as the unformatted digits.
+			// The character is appended to the unformatted digits, not to the label's formatted
+			// text.
 			switch (button.Tag)
 			{
-				case 50: newString = digitsLabel.Text + "1"; break;
-				case 69: newString = digitsLabel.Text + "2"; break;
-				case 88: newString = digitsLabel.Text + "3"; break;
-				case 135: newString = digitsLabel.Text + "4"; break;
-				case 154: newString = digitsLabel.Text + "5"; break;
-				case 173: newString = digitsLabel.Text + "6"; break;
-				case 220: newString = digitsLabel.Text + "7"; break;
-				case 239: newString = digitsLabel.Text + "8"; break;
-				case 258: newString = digitsLabel.Text + "9"; break;
-				case 177: newString = digitsLabel.Text + "0"; break;
-				case 156: newString = digitsLabel.Text + "*"; break;
-				case 211: newString = digitsLabel.Text + "#"; break;
-				default: newString = digitsLabel.Text; break;
+				case 50: newString = unformattedDigitsLabelText + "1"; break;
+				case 69: newString = unformattedDigitsLabelText + "2"; break;
+				case 88: newString = unformattedDigitsLabelText + "3"; break;
+				case 135: newString = unformattedDigitsLabelText + "4"; break;
+				case 154: newString = unformattedDigitsLabelText + "5"; break;
+				case 173: newString = unformattedDigitsLabelText + "6"; break;
+				case 220: newString = unformattedDigitsLabelText + "7"; break;
+				case 239: newString = unformattedDigitsLabelText + "8"; break;
+				case 258: newString = unformattedDigitsLabelText + "9"; break;
+				case 177: newString = unformattedDigitsLabelText + "0"; break;
+				case 156: newString = unformattedDigitsLabelText + "*"; break;
+				case 211: newString = unformattedDigitsLabelText + "#"; break;
+				default: newString = unformattedDigitsLabelText; break;
 			}
 
 			unformattedDigitsLabelText = newString;

@@ -1,6 +1,6 @@
 /*
- * Static helpers that show a UIAlertView with a single Ok button and no delegate. The network,
- * call-failed and update messages all go through the same path.
+ * Static helpers that show a UIAlertView with a single Ok button and no delegate, for the network
+ * and call-failed messages; the update message adds a Rate It button.
  */
 using System;
 using MonoTouch.UIKit;
@@ -55,8 +55,9 @@ namespace torlaTia.iOS
 				}
 			};
 
-			// The alert shown has only the Ok button.
-			UIAlertView alertView = new UIAlertView ("Please Update", "Your current version of torlaTia is outdated", null, "Ok", null);
+			// Ok runs the dismissal handler and Rate It the rate handler.
+			UIAlertView alertView = new UIAlertView ("Please Update", "Your current version of torlaTia is outdated", null, "Ok", "Rate It");
+			alertView.Clicked += (s, e) => (e.ButtonIndex == alertView.CancelButtonIndex ? handleDismissoff : handleRateIt) (s, e);
 			alertView.Show ();
 		}
 	}

@@ -32,7 +32,7 @@ namespace torlaTia.Tests
 		[Fact]
 		public void Search_NarrowsTheListByTheFirstLetterIgnoringCase ()
 		{
-			var output = App.Run (App.SignIn + "; type Search jo; type Search ANNA; type Search appleseed; type Search z; type Search ");
+			var output = App.Run (App.SignIn + "; type Search jo; type Search ANNA; type Search appleseed; type Search z; type Search ; type Search john appleseed; type Search (");
 			var screens = output.Split ("== ");
 
 			Assert.EndsWith ("[search] Search: jo\n[section] J\n[row] John Appleseed\n", screens [5]);
@@ -40,6 +40,8 @@ namespace torlaTia.Tests
 			Assert.EndsWith ("[search] Search: appleseed\n", screens [7]);
 			Assert.EndsWith ("[search] Search: z\n", screens [8]);
 			Assert.Contains ("[row] Anna Haro\n[section] J\n[row] John Appleseed\n[section] K\n[row] Kate Bell\n", screens [9]);
+			Assert.EndsWith ("[search] Search: john appleseed\n[section] J\n[row] John Appleseed\n", screens [10]);
+			Assert.EndsWith ("[search] Search: (\n", screens [11]);
 		}
 	}
 

@@ -16,7 +16,7 @@ namespace torlaTia.Tests
 		[Fact]
 		public void Delete_RemovesOneDigitAndEmptyDigitsReturnToAvailable ()
 		{
-			var output = App.Run (App.SignIn + "; tap Keypad; tap 2; tap 0; tap 9; tap Delete; press Delete; tap 7; tap Delete");
+			var output = App.Run (App.SignIn + "; tap Keypad; tap 2; tap 0; tap 9; tap Delete; press Delete; tap 7; tap Delete; tap 5; tap 5; tap 5; tap 1; tap 2; tap Delete; tap Delete; tap Delete");
 			var screens = output.Split ("== ");
 
 			Assert.Contains ("[label] 209\n", screens [8]);
@@ -24,6 +24,7 @@ namespace torlaTia.Tests
 			Assert.Contains ("[button] Available\n[button] Paste\n", screens [10]);
 			Assert.Contains ("[label] 7\n", screens [11]);
 			Assert.Contains ("[button] Available\n[button] Paste\n", screens [12]);
+			Assert.Contains ("[label] 55\n", App.LastScreen (output));
 		}
 
 		[Fact]
