@@ -1,6 +1,6 @@
 /*
  * Image view whose constructor only places its center at the given point. A phone number row's
- * background also carries the row's number in phoneNumberType.
+ * background also carries the row's number in phoneNumber.
  */
 using System.Drawing;
 using MonoTouch.Foundation;
@@ -10,7 +10,7 @@ namespace torlaTia.iOS
 {
 	public class BackgroundImageView : UIImageView
 	{
-		public string phoneNumberType { get; set; }
+		public string phoneNumber { get; set; }
 
 		public BackgroundImageView (PointF _center)
 		{

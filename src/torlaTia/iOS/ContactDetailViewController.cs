@@ -221,7 +221,7 @@ namespace torlaTia.iOS
 		{
 			string phoneNumber = null;
 
-			phoneNumbersViews.ForEach((button) => { if (e.Identifier == button.Tag) phoneNumber = ((PhoneNumberView)button).backgroundImageView.phoneNumberType; });
+			phoneNumbersViews.ForEach((button) => { if (e.Identifier == button.Tag) phoneNumber = ((PhoneNumberView)button).backgroundImageView.phoneNumber; });
 
 			appDelegate.canClickCountries = false;
 
@@ -238,9 +238,9 @@ namespace torlaTia.iOS
 			alert.Clicked += (s, args) => {
 				// Call Now dials the row's number with an empty dismissal action.
 				if (args.ButtonIndex == alert.FirstOtherButtonIndex) {
-					Action handleDismissoff = delegate {};
+					Action handleDismiss = delegate {};
 
-					var success = PlivoEndpoint.Instance.Call(phoneNumber, handleDismissoff);
+					var success = PlivoEndpoint.Instance.Call(phoneNumber, handleDismiss);
 				}
 				
 				appDelegate.canClickCountries = true;
@@ -258,7 +258,7 @@ namespace torlaTia.iOS
 		private void HandleClickPhoneNumberView(object sender, EventArgs e)
 		{
 			var button = sender as PhoneNumberView;
-			var phoneNumber = button.backgroundImageView.phoneNumberType;
+			var phoneNumber = button.backgroundImageView.phoneNumber;
 
 			if (button.actionSheet != null)
 			{

@@ -112,15 +112,15 @@ namespace torlaTia.iOS
 			if (contactsListIndexedByKeys.Count() == 0)
 				return;
 
-			foreach (IGrouping<String, Contact> grouping_variable_name in contactsListIndexedByKeys)
+			foreach (IGrouping<String, Contact> letterGroup in contactsListIndexedByKeys)
 			{
 				var contacts =
-					from c in grouping_variable_name
+					from c in letterGroup
 					group c by c.DisplayName;
 
-				foreach (IGrouping<string, Contact> another_name in contacts)
+				foreach (IGrouping<string, Contact> nameGroup in contacts)
 				{
-					indexedContactsList.AddRangeToDictionaryList(grouping_variable_name.Key[0], another_name);
+					indexedContactsList.AddRangeToDictionaryList(letterGroup.Key[0], nameGroup);
 				}
 			}
 

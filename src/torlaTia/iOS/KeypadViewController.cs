@@ -332,7 +332,7 @@ namespace torlaTia.iOS
 			if (contact != null)
 			{
 				var unknownController = new ABUnknownPersonViewController () { AllowsActions = true, DisplayedPerson = contact.AsABPerson() };
-				unknownController.NavigationItem.LeftBarButtonItems = new UIBarButtonItem[] { new UIBarButtonItem(UIBarButtonSystemItem.Cancel, (s, html) => {unknownController.DismissViewController(true, null); }) };
+				unknownController.NavigationItem.LeftBarButtonItems = new UIBarButtonItem[] { new UIBarButtonItem(UIBarButtonSystemItem.Cancel, (s, args) => {unknownController.DismissViewController(true, null); }) };
 
 				var unknownNavController = new UINavigationController(unknownController);
 
@@ -365,9 +365,9 @@ namespace torlaTia.iOS
 				// that pauses the click sound; any other button pauses the sound at once.
 				if (args.ButtonIndex == alert.FirstOtherButtonIndex)
 				{
-					Action handleDismissoff = delegate { player.Pause(); };
+					Action handleDismiss = delegate { player.Pause(); };
 
-					var success = PlivoEndpoint.Instance.Call(unformattedDigitsLabelText, handleDismissoff);
+					var success = PlivoEndpoint.Instance.Call(unformattedDigitsLabelText, handleDismiss);
 				}
 				else
 				{

@@ -30,10 +30,10 @@ namespace torlaTia.iOS
 			// The dismissal handler deletes the file that SDImageCache maps to the key
 			// "app_updates_", if the file exists. The rate handler opens the store URL first and
 			// then deletes the same file.
-			EventHandler<UIButtonEventArgs> handleDismissoff;
+			EventHandler<UIButtonEventArgs> handleDismiss;
 			EventHandler<UIButtonEventArgs> handleRateIt;
 
-			handleDismissoff = delegate 
+			handleDismiss = delegate 
 			{
 				var file = SDImageCache.SharedImageCache.DefaultCachePathForKey("app_updates_");
 
@@ -57,7 +57,7 @@ namespace torlaTia.iOS
 
 			// Ok runs the dismissal handler and Rate It the rate handler.
 			UIAlertView alertView = new UIAlertView ("Please Update", "Your current version of torlaTia is outdated", null, "Ok", "Rate It");
-			alertView.Clicked += (s, e) => (e.ButtonIndex == alertView.CancelButtonIndex ? handleDismissoff : handleRateIt) (s, e);
+			alertView.Clicked += (s, e) => (e.ButtonIndex == alertView.CancelButtonIndex ? handleDismiss : handleRateIt) (s, e);
 			alertView.Show ();
 		}
 	}

@@ -20,7 +20,7 @@ namespace torlaTia.iOS
 			Tag = _tag;
 			SetTitle (_phone.Label + " " + _phone.Number, UIControlState.Normal);
 
-			backgroundImageView = new BackgroundImageView (new PointF (_frame.Width / 2f, _frame.Height / 2f)) { phoneNumberType = _phone.Number, Hidden = true };
+			backgroundImageView = new BackgroundImageView (new PointF (_frame.Width / 2f, _frame.Height / 2f)) { phoneNumber = _phone.Number, Hidden = true };
 			deleteButton = new UIButton (new RectangleF (_frame.Width, 0f, 40f, _frame.Height)) { AccessibilityLabel = "Delete", Hidden = true };
 			deleteButton.TouchUpInside += (sender, e) => DeleteButtonDidClickWithPhoneNumber (this);
 
