@@ -2,6 +2,7 @@
  * The views handed in through the write-only properties below are the ones the two state methods
  * toggle and Dispose releases.
  */
+using System.Drawing;
 using MonoTouch.Foundation;
 using MonoTouch.UIKit;
 
@@ -41,7 +42,7 @@ namespace torlaTia.iOS
 			_rateLabel.Hidden = true;
 			// The border gets a fixed width of 320 from the cell's origin, so a table height of
 			// 480 gives a 320 by 480 frame.
-			_topBorder.SetUnifiedFrame(new CGRect(0,0,320,_tableHeight));
+			_topBorder.Frame = new RectangleF(0,0,320,_tableHeight);
 		}
 
 		public void SetCellToRegular()

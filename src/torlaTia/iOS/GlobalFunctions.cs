@@ -1,6 +1,6 @@
 /*
- * Helpers the screens share: number formatting, image tinting, button background colors, the
- * controller the user sees, and frames given as CGRect.
+ * Helpers the screens share: number formatting, image tinting, button background colors and the
+ * controller the user sees.
  */
 using System.Drawing;
 using MonoTouch.CoreGraphics;
@@ -49,11 +49,6 @@ namespace torlaTia.iOS
 		public static UIViewController VisibleViewController (this UIViewController _controller)
 		{
 			return _controller.NavigationController.TopViewController;
-		}
-
-		public static void SetUnifiedFrame (this UIView _view, CGRect _rect)
-		{
-			_view.Frame = new RectangleF (_rect.X, _rect.Y, _rect.Width, _rect.Height);
 		}
 	}
 }
