@@ -240,7 +240,7 @@ namespace torlaTia.iOS
 				if (args.ButtonIndex == alert.FirstOtherButtonIndex) {
 					Action handleDismiss = delegate {};
 
-					var success = PlivoEndpoint.Instance.Call(phoneNumber, handleDismiss);
+					PlivoEndpoint.Instance.Call(phoneNumber, handleDismiss);
 				}
 				
 				appDelegate.canClickCountries = true;

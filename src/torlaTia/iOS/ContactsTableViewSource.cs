@@ -47,8 +47,6 @@ namespace torlaTia.iOS
 			int row = indexPath.Row;
 			// Section numbers index into keys, and row numbers index into the filtered list for
 			// that key, so keys and filteredContactsList must describe the same sections.
-			string sectionHeader = keys[section];
-
 			var contact = ContactsInSection(section)[row];
 			var contactDetailViewController = new ContactDetailViewController(contact);
 

@@ -367,7 +367,7 @@ namespace torlaTia.iOS
 				{
 					Action handleDismiss = delegate { player.Pause(); };
 
-					var success = PlivoEndpoint.Instance.Call(unformattedDigitsLabelText, handleDismiss);
+					PlivoEndpoint.Instance.Call(unformattedDigitsLabelText, handleDismiss);
 				}
 				else
 				{

@@ -71,7 +71,7 @@ namespace torlaTia.iOS
 			var screenBound = UIScreen.MainScreen.Bounds;
 			// Centers the background image on the screen and places it under the logo button, so
 			// the form controls draw above it.
-			var center = new System.Drawing.PointF ( (float)screenBound.GetMidX(), (float)screenBound.GetMidY() );
+			var center = new System.Drawing.PointF ( screenBound.GetMidX(), screenBound.GetMidY() );
 			BackgroundImageView backgroundImageView = new BackgroundImageView(center);
 			this.View.InsertSubviewBelow(backgroundImageView, logoTypeButton);
 		}
